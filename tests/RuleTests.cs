@@ -131,11 +131,13 @@ public class RuleTests
 		Assert.Equal("circle_of_pipes_1", Game.state("sphere_pipe"));
 		Assert.All(new[] { "sh_6", "m_point_h6_0", "point_h6_1", "m_point_h6_2", "w_point_h6_0", "w_point_h6_4", "cul_6", "m_point_cul_6_0", "point_cul_6_1", "m_point_cul_6_2", "w_point_cul_6_0", "w_point_cul_6_4" }, n => Assert.NotNull(GameObject.Find(n)));
 		Assert.Null(GameObject.Find("sv_5"));
-		Game.tap("circle_pipe");
-		Assert.Equal("circle_of_pipes_2", Game.state("sphere_pipe"));
-		Assert.NotNull(GameObject.Find("sv_5") != null ? GameObject.Find("w_point_cld_6_4") : null);
-		Game.tap("circle_pipe");
-		Assert.Equal("circle_of_pipes_3", Game.state("sphere_pipe"));
+		string[][] shapes = { new[] { "sv_5", "cld_6", "w_point_cld_6_4" }, new[] { "sh_6", "crd_6", "w_point_crd_6_4" }, new[] { "sv_5", "cur_6", "w_point_cur_6_4" }, new[] { "sh_6", "cul_6", "w_point_cul_6_4" }, new[] { "sv_5", "cld_6", "w_point_cld_6_4" }, new[] { "sh_6", "crd_6", "w_point_crd_6_4" } };
+		for (int i = 0; i < shapes.Length; i++)
+		{
+			Game.tap("circle_pipe");
+			Assert.Equal("circle_of_pipes_" + ((i + 1) % 4 + 1), Game.state("sphere_pipe"));
+			Assert.All(shapes[i], n => Assert.NotNull(GameObject.Find(n)));
+		}
 		Assert.True(Game.sounded("circle_pipe"));
 		Host.water.speed_water = 2;
 		Game.play_until(() => Host.water.waypoints_water[0].name == "w_point_h6_0", 20);

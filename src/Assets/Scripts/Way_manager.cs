@@ -2208,7 +2208,7 @@ public class Way_manager : MonoBehaviour {
 							GameObject.Find ("w_point_crd_6_0").name = "w_point_cur_6_0";
 						}
 						circle_count++;
-						if (circle_count > 4) {
+						if (circle_count > 3) {
 							circle_count = 0;
 						}
 					}
