@@ -35,10 +35,10 @@ public class LevelTests
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.water.slide.timer = -70;
-		Host.play(15);
-		Assert.Equal("15", Game.text("counter"));
+		Host.play(19);
+		Assert.Equal("11", Game.text("counter"));
 		Assert.Equal(Color.white, Game.get<Text>("counter").color);
-		Host.play(5);
+		Host.play(1);
 		Assert.Equal("10", Game.text("counter"));
 		Assert.Equal((Color)Host.water.color_timer, Game.get<Text>("counter").color);
 		Assert.True(Game.get<AudioSource>("tiktok").isPlaying);

@@ -80,7 +80,6 @@ namespace UnityEngine
 
 		public Vector3 lossyScale => parent_t == null ? localScale : Vector3.Scale(parent_t.lossyScale, localScale);
 		public Vector3 forward => Vector3.forward;
-		public int childCount => children.Count;
 
 		public Vector3 position
 		{
@@ -278,11 +277,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object result = method?.Invoke(b, args);
-				if (result is IEnumerator routine)
-				{
-					b.StartCoroutine(routine);
-				}
+				method?.Invoke(b, args);
 			}
 			catch (TargetInvocationException e)
 			{
