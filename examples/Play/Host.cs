@@ -17,7 +17,7 @@ public static class Host
 	static readonly string[] level_things = { "next_again", "quit", "auto_pup", "lamp", "shiny", "red_shiny" };
 	//按钮所在的 CanvasGroup：不可交互时按不下去
 	static readonly Dictionary<string, string> button_groups = new Dictionary<string, string> { ["water_flow_speed"] = "flow_speed", ["next_lvl"] = "next_again", ["set_key_num"] = "start_continue", ["start_game"] = "start_continue", ["select_levels"] = "levels" };
-	static Dictionary<string, string> texts_seen = new Dictionary<string, string>();
+	static Dictionary<string, string> shown_before = new Dictionary<string, string>();
 
 	public static Way_manager water;
 	public static Pipe_out p_out;
@@ -83,26 +83,25 @@ public static class Host
 	//玩家看到的：场景、变了的文字、图标和粒子、播放的动画和声音、安卓活动收到的调用
 	public static string seen()
 	{
-		string scene = SceneManager.GetActiveScene().name;
-		List<string> lines = new List<string> { $"scene {scene}, {Time.timeSinceLevelLoad:0.0} s in" };
+		List<string> lines = new List<string> { $"scene {SceneManager.GetActiveScene().name}, {Time.timeSinceLevelLoad:0.0} s in" };
 		List<string> changed = new List<string>();
 		foreach (GameObject g in GameObject.FindGameObjectsWithTag("Untagged"))
 		{
 			Text text = g.GetComponent<Text>();
 			Image image = g.GetComponent<Image>();
 			string now = text != null ? "\"" + text.text + "\"" : image != null ? (image.enabled ? "shown" : "hidden") : null;
-			if (now != null && now != "\"\"" && (!texts_seen.TryGetValue(scene + g.name, out string was) || was != now))
+			if (now != null && now != "\"\"" && (!shown_before.TryGetValue(g.name, out string was) || was != now))
 			{
 				changed.Add(g.name + " " + now);
-				texts_seen[scene + g.name] = now;
+				shown_before[g.name] = now;
 			}
 		}
 		List<ParticleSystem> systems = GameObject.FindGameObjectsWithTag("Untagged").Select(g => g.GetComponent<ParticleSystem>()).Where(p => p != null).ToList();
 		string playing = systems.Count(p => p.isPlaying) + " of " + systems.Count;
-		if (!texts_seen.TryGetValue(scene + " particles", out string before) || before != playing)
+		if (!shown_before.TryGetValue(" particles", out string before) || before != playing)
 		{
 			changed.Add("particles playing " + playing);
-			texts_seen[scene + " particles"] = playing;
+			shown_before[" particles"] = playing;
 		}
 		if (changed.Count > 0)
 		{
@@ -129,7 +128,7 @@ public static class Host
 
 	public static void lay_out(string scene)
 	{
-		texts_seen.Clear();
+		shown_before.Clear();
 		if (scene == "main_menu")
 		{
 			lay_menu();
@@ -181,7 +180,7 @@ public static class Host
 	}
 
 	//管道的种类：sv -> v0，sh_1 -> h1，cur -> cur_0，cld_2 -> cld_2
-	public static string kind(string pipe)
+	static string kind(string pipe)
 	{
 		if (pipe[0] == 's')
 		{
