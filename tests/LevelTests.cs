@@ -158,7 +158,7 @@ public class LevelTests
 		Assert.True(Game.sounded("ignore"));
 
 		Game.tap("b_gem_blue");
-		Assert.Equal("red_gem", Game.state("red_gemm"));
+		Assert.Equal(("blue_gem", (string)null), (Game.state("blue_gem"), Game.state("red_gemm")));
 		Assert.True(Host.water.speed_water == 0 && Host.water.tr.pausing && Host.water.timer_off);
 		int played = Host.water.time_extra;
 		Host.play(3);

@@ -54,8 +54,8 @@ public static class Host
 	//按下场景里按钮调用的公开方法；所在的 CanvasGroup 不可交互时返回 false
 	public static bool press(string method)
 	{
-		GameObject group = button_groups.ContainsKey(method) ? GameObject.Find(button_groups[method]) : null;
-		if (group != null && !group.GetComponent<CanvasGroup>().interactable)
+		CanvasGroup group = button_groups.ContainsKey(method) ? GameObject.Find(button_groups[method])?.GetComponent<CanvasGroup>() : null;
+		if (group != null && !group.interactable)
 		{
 			return false;
 		}

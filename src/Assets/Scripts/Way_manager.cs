@@ -2104,7 +2104,7 @@ public class Way_manager : MonoBehaviour {
 						}
 					}
 					if (Click == "b_gem_blue") {		
-						GameObject.Find ("red_gemm").GetComponent<Animator> ().Play ("red_gem");
+						GameObject.Find ("blue_gem").GetComponent<Animator> ().Play ("blue_gem");
 						speed_water = 0.0f;					
 						allow_click = false;
 						tr.pausing = true;
