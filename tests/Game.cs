@@ -58,7 +58,7 @@ static class Game
 		return GameObject.Find(name).transform.position;
 	}
 
-	public static menu_scirpt menu => get<menu_scirpt>("menu");
+	public static menu_script menu => get<menu_script>("menu");
 
 	public static void tap(string name)
 	{

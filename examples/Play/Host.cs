@@ -71,7 +71,7 @@ public static class Host
 
 	static IEnumerable<MonoBehaviour> scripts()
 	{
-		return GameObject.FindGameObjectsWithTag("Untagged").SelectMany(g => new MonoBehaviour[] { g.GetComponent<menu_scirpt>(), g.GetComponent<pipe_anim>(), g.GetComponent<Way_manager>() }).Where(s => s != null);
+		return GameObject.FindGameObjectsWithTag("Untagged").SelectMany(g => new MonoBehaviour[] { g.GetComponent<menu_script>(), g.GetComponent<pipe_anim>(), g.GetComponent<Way_manager>() }).Where(s => s != null);
 	}
 
 	static MethodInfo button(MonoBehaviour script, string method)
@@ -247,13 +247,13 @@ public static class Host
 		return Enumerable.Range(0, count).Select(i => with<ParticleSystem>(name + i)).ToArray();
 	}
 
-	//每个场景都有的：相机、menu_scirpt、菜单声音、声音图标、退出面板
-	static menu_scirpt lay_common(bool level_sources)
+	//每个场景都有的：相机、menu_script、菜单声音、声音图标、退出面板
+	static menu_script lay_common(bool level_sources)
 	{
 		GameObject camera = thing("Main Camera", 0, 1.5f, "MainCamera", null, -10);
 		camera.AddComponent<Camera>().orthographicSize = 6;
 		camera.AddComponent<CameraShake>();
-		menu_scirpt menu = with<menu_scirpt>("menu");
+		menu_script menu = with<menu_script>("menu");
 		sounds(menu_sounds);
 		if (level_sources)
 		{
@@ -269,7 +269,7 @@ public static class Host
 
 	public static void lay_menu()
 	{
-		menu_scirpt menu = lay_common(false);
+		menu_script menu = lay_common(false);
 		menu.active_particles_main_menu = systems("menu_fx_", 12);
 		with<Image>("check");
 		with<Text>("start_btn");
@@ -291,7 +291,7 @@ public static class Host
 	// particle object that Start, Update and the coroutines look up. The board goes on with pipe(), cell() and water_at().
 	public static void lay_frame()
 	{
-		menu_scirpt menu = lay_common(true);
+		menu_script menu = lay_common(true);
 		water = with<Way_manager>("Water");
 		p_out = with<Pipe_out>("pipes_out");
 		water.menu_scr = menu;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 
-public class menu_scirpt : MonoBehaviour
+public class menu_script : MonoBehaviour
 {	
 	public int set_key;
 	public int sound=1;

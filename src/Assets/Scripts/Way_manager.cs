@@ -48,7 +48,7 @@ public class Way_manager : MonoBehaviour {
 	public col pipe_name_place;
 	public Block_2_tap b2t;
 	public CameraShake cam_shak;
-	public menu_scirpt menu_scr;
+	public menu_script menu_scr;
 	public slide slide;
 	public int pluse_nom;
 	public bool Piston;
