@@ -2276,12 +2276,12 @@ public class Way_manager : MonoBehaviour {
 		return str [0];
 	}
 
-	public char Ret_first_letter_2(string str)
+	public char Ret_second_letter(string str)
 	{
 		return str [1];
 	}
 
-	public char Ret_first_letter_3(string str)
+	public char Ret_third_letter(string str)
 	{
 		return str [2];
 	}

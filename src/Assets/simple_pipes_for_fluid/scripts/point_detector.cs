@@ -27,7 +27,7 @@ public class point_detector : MonoBehaviour
     {
         if (other.tag == "Finish")
         {
-            word_processor_off();
+            snap_off();
         }
 
         if (other.tag == "Finish" && p_out.Switch_A.name != "x")
@@ -66,7 +66,6 @@ public class point_detector : MonoBehaviour
         trance_pipe.transform.GetChild(2).GetComponent<point_detector>().child = null;
         trance_pipe.transform.GetChild(2).GetComponent<point_detector>().tag_changer = string.Empty;
     }
-    private static Dictionary<string, int> s;
 
 
 
@@ -81,7 +80,7 @@ public class point_detector : MonoBehaviour
                 trance_pipe = child;
                 StartCoroutine(change_trance());
             }
-            word_processor_off();
+            snap_off();
 
             parent.transform.GetChild(0).GetComponent<point_detector>().Point_name = string.Empty;
             parent.transform.GetChild(0).GetComponent<point_detector>().parent = null;
@@ -95,7 +94,7 @@ public class point_detector : MonoBehaviour
         }
     }
 
-    public void word_processor_off()
+    public void snap_off()
     {
         if (child != null && child.tag == "full_pipe")
 
@@ -138,7 +137,7 @@ public class point_detector : MonoBehaviour
         if (other.tag == "point" && other.transform.parent.tag == "full_pipe" | other.transform.parent.tag == "full_water")
         {
             Point_name = other.name;
-            word_processor_on();
+            snap_on();
         }
         if (other.tag == "end")
         {
@@ -164,314 +163,312 @@ public class point_detector : MonoBehaviour
             GameObject.Find("flow_speed").GetComponent<CanvasGroup>().alpha = 0.7f;
         }
     }
-    public void word_processor_on()
+    public void snap_on()
     {
+        if (!p_out.loop_move_cycle_of_Pipes_out)
         {
-            if (!p_out.loop_move_cycle_of_Pipes_out)
+            child = transform.parent;
+
+
+            switch (Point_name)
+
             {
-                child = transform.parent;
+                case "m_point_cur_0_2":
+                    parent = GameObject.Find("cur").transform;
+                    break;
+
+                case "m_point_cur_0_0":
+                    parent = GameObject.Find("cur").transform;
+                    break;
+
+                case "m_point_cul_0_2":
+                    parent = GameObject.Find("cul").transform;
+                    break;
+
+                case "m_point_cul_0_0":
+                    parent = GameObject.Find("cul").transform;
+                    break;
+
+                case "m_point_cld_0_2":
+                    parent = GameObject.Find("cld").transform;
+                    break;
+
+                case "m_point_cld_0_0":
+                    parent = GameObject.Find("cld").transform;
+                    break;
+
+                case "m_point_crd_0_2":
+                    parent = GameObject.Find("crd").transform;
+                    break;
+
+                case "m_point_crd_0_0":
+                    parent = GameObject.Find("crd").transform;
+                    break;
+
+                case "m_point_v0_2":
+                    parent = GameObject.Find("sv").transform;
+                    break;
+
+                case "m_point_v0_0":
+                    parent = GameObject.Find("sv").transform;
+                    break;
+
+                case "m_point_h1_2":
+                    parent = GameObject.Find("sh_1").transform;
+                    break;
+
+                case "m_point_h1_0":
+                    parent = GameObject.Find("sh_1").transform;
+                    break;
+
+                case "m_point_cur_1_2":
+                    parent = GameObject.Find("cur_1").transform;
+                    break;
+
+                case "m_point_cur_1_0":
+                    parent = GameObject.Find("cur_1").transform;
+                    break;
+
+                case "m_point_cul_1_2":
+                    parent = GameObject.Find("cul_1").transform;
+                    break;
+
+                case "m_point_cul_1_0":
+                    parent = GameObject.Find("cul_1").transform;
+                    break;
+
+                case "m_point_cld_1_2":
+                    parent = GameObject.Find("cld_1").transform;
+                    break;
+
+                case "m_point_cld_1_0":
+                    parent = GameObject.Find("cld_1").transform;
+                    break;
+
+                case "m_point_crd_1_2":
+                    parent = GameObject.Find("crd_1").transform;
+                    break;
+
+                case "m_point_crd_1_0":
+                    parent = GameObject.Find("crd_1").transform;
+                    break;
+
+                case "m_point_v1_2":
+                    parent = GameObject.Find("sv_1").transform;
+                    break;
+
+                case "m_point_v1_0":
+                    parent = GameObject.Find("sv_1").transform;
+                    break;
+
+                case "m_point_h2_2":
+                    parent = GameObject.Find("sh_2").transform;
+                    break;
+
+                case "m_point_h2_0":
+                    parent = GameObject.Find("sh_2").transform;
+                    break;
+
+                case "m_point_cur_2_2":
+                    parent = GameObject.Find("cur_2").transform;
+                    break;
+
+                case "m_point_cur_2_0":
+                    parent = GameObject.Find("cur_2").transform;
+                    break;
+
+                case "m_point_cul_2_2":
+                    parent = GameObject.Find("cul_2").transform;
+                    break;
+
+                case "m_point_cul_2_0":
+                    parent = GameObject.Find("cul_2").transform;
+                    break;
+
+                case "m_point_cld_2_2":
+                    parent = GameObject.Find("cld_2").transform;
+                    break;
+
+                case "m_point_cld_2_0":
+                    parent = GameObject.Find("cld_2").transform;
+                    break;
+
+                case "m_point_crd_2_2":
+                    parent = GameObject.Find("crd_2").transform;
+                    break;
+
+                case "m_point_crd_2_0":
+                    parent = GameObject.Find("crd_2").transform;
+                    break;
+
+                case "m_point_v2_2":
+                    parent = GameObject.Find("sv_2").transform;
+                    break;
+
+                case "m_point_v2_0":
+                    parent = GameObject.Find("sv_2").transform;
+                    break;
+
+                case "m_point_h3_0":
+                    parent = GameObject.Find("sh_3").transform;
+                    break;
+
+                case "m_point_h3_2":
+                    parent = GameObject.Find("sh_3").transform;
+                    break;
+
+                case "m_point_h4_0":
+                    parent = GameObject.Find("sh_4").transform;
+                    break;
+
+                case "m_point_h4_2":
+                    parent = GameObject.Find("sh_4").transform;
+                    break;
+
+                case "m_point_cur_3_2":
+                    parent = GameObject.Find("cur_3").transform;
+                    break;
+
+                case "m_point_cur_3_0":
+                    parent = GameObject.Find("cur_3").transform;
+                    break;
+
+                case "m_point_cur_4_2":
+                    parent = GameObject.Find("cur_4").transform;
+                    break;
+
+                case "m_point_cur_4_0":
+                    parent = GameObject.Find("cur_4").transform;
+                    break;
+
+                case "m_point_cul_3_2":
+                    parent = GameObject.Find("cul_3").transform;
+                    break;
+
+                case "m_point_cul_3_0":
+                    parent = GameObject.Find("cul_3").transform;
+                    break;
+
+                case "m_point_cld_3_2":
+                    parent = GameObject.Find("cld_3").transform;
+                    break;
+
+                case "m_point_cld_3_0":
+                    parent = GameObject.Find("cld_3").transform;
+                    break;
+
+                case "m_point_cld_4_2":
+                    parent = GameObject.Find("cld_4").transform;
+                    break;
+
+                case "m_point_cld_4_0":
+                    parent = GameObject.Find("cld_4").transform;
+                    break;
+
+                case "m_point_crd_3_2":
+                    parent = GameObject.Find("crd_3").transform;
+                    break;
 
+                case "m_point_crd_3_0":
+                    parent = GameObject.Find("crd_3").transform;
+                    break;
 
-                switch (Point_name)
+                case "m_point_v3_2":
+                    parent = GameObject.Find("sv_3").transform;
+                    break;
 
-                {
-                    case "m_point_cur_0_2":
-                        parent = GameObject.Find("cur").transform;
-                        break;
+                case "m_point_v3_0":
+                    parent = GameObject.Find("sv_3").transform;
+                    break;
 
-                    case "m_point_cur_0_0":
-                        parent = GameObject.Find("cur").transform;
-                        break;
+                case "m_point_h5_0":
+                    parent = GameObject.Find("sh_5").transform;
+                    break;
 
-                    case "m_point_cul_0_2":
-                        parent = GameObject.Find("cul").transform;
-                        break;
+                case "m_point_h5_2":
+                    parent = GameObject.Find("sh_5").transform;
+                    break;
 
-                    case "m_point_cul_0_0":
-                        parent = GameObject.Find("cul").transform;
-                        break;
+                case "m_point_cul_4_2":
+                    parent = GameObject.Find("cul_4").transform;
+                    break;
 
-                    case "m_point_cld_0_2":
-                        parent = GameObject.Find("cld").transform;
-                        break;
+                case "m_point_cul_4_0":
+                    parent = GameObject.Find("cul_4").transform;
+                    break;
 
-                    case "m_point_cld_0_0":
-                        parent = GameObject.Find("cld").transform;
-                        break;
+                case "m_point_cul_5_2":
+                    parent = GameObject.Find("cul_5").transform;
+                    break;
 
-                    case "m_point_crd_0_2":
-                        parent = GameObject.Find("crd").transform;
-                        break;
+                case "m_point_cul_5_0":
+                    parent = GameObject.Find("cul_5").transform;
+                    break;
 
-                    case "m_point_crd_0_0":
-                        parent = GameObject.Find("crd").transform;
-                        break;
+                case "m_point_cld_5_2":
+                    parent = GameObject.Find("cld_5").transform;
+                    break;
 
-                    case "m_point_v0_2":
-                        parent = GameObject.Find("sv").transform;
-                        break;
+                case "m_point_cld_5_0":
+                    parent = GameObject.Find("cld_5").transform;
+                    break;
 
-                    case "m_point_v0_0":
-                        parent = GameObject.Find("sv").transform;
-                        break;
+                case "m_point_v5_2":
+                    parent = GameObject.Find("sv_5").transform;
+                    break;
 
-                    case "m_point_h1_2":
-                        parent = GameObject.Find("sh_1").transform;
-                        break;
+                case "m_point_v5_0":
+                    parent = GameObject.Find("sv_5").transform;
+                    break;
 
-                    case "m_point_h1_0":
-                        parent = GameObject.Find("sh_1").transform;
-                        break;
+                case "m_point_h6_2":
+                    parent = GameObject.Find("sh_6").transform;
+                    break;
 
-                    case "m_point_cur_1_2":
-                        parent = GameObject.Find("cur_1").transform;
-                        break;
+                case "m_point_h6_0":
+                    parent = GameObject.Find("sh_6").transform;
+                    break;
 
-                    case "m_point_cur_1_0":
-                        parent = GameObject.Find("cur_1").transform;
-                        break;
+                case "m_point_cur_6_2":
+                    parent = GameObject.Find("cur_6").transform;
+                    break;
 
-                    case "m_point_cul_1_2":
-                        parent = GameObject.Find("cul_1").transform;
-                        break;
+                case "m_point_cur_6_0":
+                    parent = GameObject.Find("cur_6").transform;
+                    break;
 
-                    case "m_point_cul_1_0":
-                        parent = GameObject.Find("cul_1").transform;
-                        break;
+                case "m_point_cul_6_2":
+                    parent = GameObject.Find("cul_6").transform;
+                    break;
 
-                    case "m_point_cld_1_2":
-                        parent = GameObject.Find("cld_1").transform;
-                        break;
+                case "m_point_cul_6_0":
+                    parent = GameObject.Find("cul_6").transform;
+                    break;
 
-                    case "m_point_cld_1_0":
-                        parent = GameObject.Find("cld_1").transform;
-                        break;
+                case "m_point_cld_6_2":
+                    parent = GameObject.Find("cld_6").transform;
+                    break;
 
-                    case "m_point_crd_1_2":
-                        parent = GameObject.Find("crd_1").transform;
-                        break;
+                case "m_point_cld_6_0":
+                    parent = GameObject.Find("cld_6").transform;
+                    break;
 
-                    case "m_point_crd_1_0":
-                        parent = GameObject.Find("crd_1").transform;
-                        break;
+                case "m_point_crd_6_2":
+                    parent = GameObject.Find("crd_6").transform;
+                    break;
 
-                    case "m_point_v1_2":
-                        parent = GameObject.Find("sv_1").transform;
-                        break;
+                case "m_point_crd_6_0":
+                    parent = GameObject.Find("crd_6").transform;
+                    break;
 
-                    case "m_point_v1_0":
-                        parent = GameObject.Find("sv_1").transform;
-                        break;
+                default:
+                    break;
+            }
 
-                    case "m_point_h2_2":
-                        parent = GameObject.Find("sh_2").transform;
-                        break;
 
-                    case "m_point_h2_0":
-                        parent = GameObject.Find("sh_2").transform;
-                        break;
-
-                    case "m_point_cur_2_2":
-                        parent = GameObject.Find("cur_2").transform;
-                        break;
-
-                    case "m_point_cur_2_0":
-                        parent = GameObject.Find("cur_2").transform;
-                        break;
-
-                    case "m_point_cul_2_2":
-                        parent = GameObject.Find("cul_2").transform;
-                        break;
-
-                    case "m_point_cul_2_0":
-                        parent = GameObject.Find("cul_2").transform;
-                        break;
-
-                    case "m_point_cld_2_2":
-                        parent = GameObject.Find("cld_2").transform;
-                        break;
-
-                    case "m_point_cld_2_0":
-                        parent = GameObject.Find("cld_2").transform;
-                        break;
-
-                    case "m_point_crd_2_2":
-                        parent = GameObject.Find("crd_2").transform;
-                        break;
-
-                    case "m_point_crd_2_0":
-                        parent = GameObject.Find("crd_2").transform;
-                        break;
-
-                    case "m_point_v2_2":
-                        parent = GameObject.Find("sv_2").transform;
-                        break;
-
-                    case "m_point_v2_0":
-                        parent = GameObject.Find("sv_2").transform;
-                        break;
-
-                    case "m_point_h3_0":
-                        parent = GameObject.Find("sh_3").transform;
-                        break;
-
-                    case "m_point_h3_2":
-                        parent = GameObject.Find("sh_3").transform;
-                        break;
-
-                    case "m_point_h4_0":
-                        parent = GameObject.Find("sh_4").transform;
-                        break;
-
-                    case "m_point_h4_2":
-                        parent = GameObject.Find("sh_4").transform;
-                        break;
-
-                    case "m_point_cur_3_2":
-                        parent = GameObject.Find("cur_3").transform;
-                        break;
-
-                    case "m_point_cur_3_0":
-                        parent = GameObject.Find("cur_3").transform;
-                        break;
-
-                    case "m_point_cur_4_2":
-                        parent = GameObject.Find("cur_4").transform;
-                        break;
-
-                    case "m_point_cur_4_0":
-                        parent = GameObject.Find("cur_4").transform;
-                        break;
-
-                    case "m_point_cul_3_2":
-                        parent = GameObject.Find("cul_3").transform;
-                        break;
-
-                    case "m_point_cul_3_0":
-                        parent = GameObject.Find("cul_3").transform;
-                        break;
-
-                    case "m_point_cld_3_2":
-                        parent = GameObject.Find("cld_3").transform;
-                        break;
-
-                    case "m_point_cld_3_0":
-                        parent = GameObject.Find("cld_3").transform;
-                        break;
-
-                    case "m_point_cld_4_2":
-                        parent = GameObject.Find("cld_4").transform;
-                        break;
-
-                    case "m_point_cld_4_0":
-                        parent = GameObject.Find("cld_4").transform;
-                        break;
-
-                    case "m_point_crd_3_2":
-                        parent = GameObject.Find("crd_3").transform;
-                        break;
-
-                    case "m_point_crd_3_0":
-                        parent = GameObject.Find("crd_3").transform;
-                        break;
-
-                    case "m_point_v3_2":
-                        parent = GameObject.Find("sv_3").transform;
-                        break;
-
-                    case "m_point_v3_0":
-                        parent = GameObject.Find("sv_3").transform;
-                        break;
-
-                    case "m_point_h5_0":
-                        parent = GameObject.Find("sh_5").transform;
-                        break;
-
-                    case "m_point_h5_2":
-                        parent = GameObject.Find("sh_5").transform;
-                        break;
-
-                    case "m_point_cul_4_2":
-                        parent = GameObject.Find("cul_4").transform;
-                        break;
-
-                    case "m_point_cul_4_0":
-                        parent = GameObject.Find("cul_4").transform;
-                        break;
-
-                    case "m_point_cul_5_2":
-                        parent = GameObject.Find("cul_5").transform;
-                        break;
-
-                    case "m_point_cul_5_0":
-                        parent = GameObject.Find("cul_5").transform;
-                        break;
-
-                    case "m_point_cld_5_2":
-                        parent = GameObject.Find("cld_5").transform;
-                        break;
-
-                    case "m_point_cld_5_0":
-                        parent = GameObject.Find("cld_5").transform;
-                        break;
-
-                    case "m_point_v5_2":
-                        parent = GameObject.Find("sv_5").transform;
-                        break;
-
-                    case "m_point_v5_0":
-                        parent = GameObject.Find("sv_5").transform;
-                        break;
-
-                    case "m_point_h6_2":
-                        parent = GameObject.Find("sh_6").transform;
-                        break;
-
-                    case "m_point_h6_0":
-                        parent = GameObject.Find("sh_6").transform;
-                        break;
-
-                    case "m_point_cur_6_2":
-                        parent = GameObject.Find("cur_6").transform;
-                        break;
-
-                    case "m_point_cur_6_0":
-                        parent = GameObject.Find("cur_6").transform;
-                        break;
-
-                    case "m_point_cul_6_2":
-                        parent = GameObject.Find("cul_6").transform;
-                        break;
-
-                    case "m_point_cul_6_0":
-                        parent = GameObject.Find("cul_6").transform;
-                        break;
-
-                    case "m_point_cld_6_2":
-                        parent = GameObject.Find("cld_6").transform;
-                        break;
-
-                    case "m_point_cld_6_0":
-                        parent = GameObject.Find("cld_6").transform;
-                        break;
-
-                    case "m_point_crd_6_2":
-                        parent = GameObject.Find("crd_6").transform;
-                        break;
-
-                    case "m_point_crd_6_0":
-                        parent = GameObject.Find("crd_6").transform;
-                        break;
-
-                    default:
-                        break;
-                }
-
-
-                if (parent != null && parent.tag == "full_pipe" | parent.tag == "full_water")
-                {
-                    Detect_Direction();
-                }
+            if (parent != null && parent.tag == "full_pipe" | parent.tag == "full_water")
+            {
+                Detect_Direction();
             }
         }
     }
@@ -528,7 +525,7 @@ public class point_detector : MonoBehaviour
                     }
                     else if (water_det.Ret_first_letter(parent.name) == 's')
                     {
-                        if (water_det.Ret_first_letter_2(child.name) == 'l' && water_det.Ret_first_letter_3(child.name) == 'd')
+                        if (water_det.Ret_second_letter(child.name) == 'l' && water_det.Ret_third_letter(child.name) == 'd')
                         {
                             if (parent.name == "sv_5")
                             {
@@ -542,7 +539,7 @@ public class point_detector : MonoBehaviour
                             }
 
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'r' && water_det.Ret_first_letter_3(child.name) == 'd')
+                        if (water_det.Ret_second_letter(child.name) == 'r' && water_det.Ret_third_letter(child.name) == 'd')
                         {
                             if (parent.name == "sv_5")
                             {
@@ -559,31 +556,31 @@ public class point_detector : MonoBehaviour
                     }
                     else if (water_det.Ret_first_letter(parent.name) == 'c')
                     {
-                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_3(parent.name) == 'r')
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_third_letter(parent.name) == 'r')
                         {
                             child.transform.localPosition = new Vector3(-0.17f, 1.3f, 0);
 
                         }
-                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_3(parent.name) == 'l')
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_third_letter(parent.name) == 'l')
                         {
                             child.transform.localPosition = new Vector3(0.17f, 1.3f, 0);
 
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'r')
+                        if (water_det.Ret_second_letter(child.name) == 'r')
                         {
                             child.transform.localPosition = new Vector3(0.35f, 1.2f, 0);
 
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'l')
+                        if (water_det.Ret_second_letter(child.name) == 'l')
                         {
                             child.transform.localPosition = new Vector3(-0.35f, 1.2f, 0);
 
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'r' && water_det.Ret_first_letter_3(parent.name) == 'r')
+                        if (water_det.Ret_second_letter(child.name) == 'r' && water_det.Ret_third_letter(parent.name) == 'r')
                         {
                             child.transform.localPosition = new Vector3(0.0f, 1.2f, 0);
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'l' && water_det.Ret_first_letter_3(parent.name) == 'l')
+                        if (water_det.Ret_second_letter(child.name) == 'l' && water_det.Ret_third_letter(parent.name) == 'l')
                         {
                             child.transform.localPosition = new Vector3(0f, 1.2f, 0);
                         }
@@ -594,7 +591,7 @@ public class point_detector : MonoBehaviour
                     {
                         child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
                     }
-                    else if (water_det.Ret_first_letter_2(child.name) == 'v')
+                    else if (water_det.Ret_second_letter(child.name) == 'v')
                     {
                         child.transform.localScale = new Vector3(1.3f, 1.65f, 0.15f);
                     }
@@ -614,12 +611,12 @@ public class point_detector : MonoBehaviour
                     }
                     else if (water_det.Ret_first_letter(parent.name) == 's')
                     {
-                        if (water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'r')
+                        if (water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'r')
                         {
                             child.transform.localPosition = new Vector3(0.14f, -1f, 0);
 
                         }
-                        if (water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'l')
+                        if (water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'l')
                         {
                             child.transform.localPosition = new Vector3(-0.14f, -1f, 0);
 
@@ -630,12 +627,12 @@ public class point_detector : MonoBehaviour
                     else if (water_det.Ret_first_letter(parent.name) == 'c')
                     {
 
-                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'r')
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'r')
                         {
                             child.transform.localPosition = new Vector3(-0.155f, -1.3f, 0);
 
                         }
-                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'l')
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'l')
                         {
                             if (parent.name == "cld_6")
                             {
@@ -650,7 +647,7 @@ public class point_detector : MonoBehaviour
                         }
 
 
-                        if (water_det.Ret_first_letter_2(parent.name) == 'l' && water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'r')
+                        if (water_det.Ret_second_letter(parent.name) == 'l' && water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'r')
                         {
                             if (parent.name == "cld_6")
                             {
@@ -665,15 +662,15 @@ public class point_detector : MonoBehaviour
                         }
 
 
-                        if (water_det.Ret_first_letter_2(parent.name) == 'r' && water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'l')
+                        if (water_det.Ret_second_letter(parent.name) == 'r' && water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'l')
                         {
                             child.transform.localPosition = new Vector3(-0.35f, -1.2f, 0);
 
                         }
 
-                        if (water_det.Ret_first_letter(child.name) == 'c' && water_det.Ret_first_letter(parent.name) == 'c' && water_det.Ret_first_letter_3(child.name) == water_det.Ret_first_letter_2(parent.name))
+                        if (water_det.Ret_first_letter(child.name) == 'c' && water_det.Ret_first_letter(parent.name) == 'c' && water_det.Ret_third_letter(child.name) == water_det.Ret_second_letter(parent.name))
                         {
-                            if (water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'l')
+                            if (water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'l')
                             {
                                 if (parent.name == "cld_6")
                                 {
@@ -686,7 +683,7 @@ public class point_detector : MonoBehaviour
 
                                 }
                             }
-                            if (water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter_3(child.name) == 'r')
+                            if (water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_third_letter(child.name) == 'r')
                             {
                                 child.transform.localPosition = new Vector3(0f, -1.2f, 0);
 
@@ -709,7 +706,7 @@ public class point_detector : MonoBehaviour
                     {
                         child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
                     }
-                    else if (water_det.Ret_first_letter_2(child.name) == 'v')
+                    else if (water_det.Ret_second_letter(child.name) == 'v')
                     {
                         child.transform.localScale = new Vector3(1.3f, 1.65f, 0.15f);
                     }
@@ -721,307 +718,305 @@ public class point_detector : MonoBehaviour
 
 
 
+                if (direction == 2)
+
+
                 {
-                    if (direction == 2)
-
-
+                    if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 's')
                     {
-                        if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 's')
+                        if (parent.name == "sh_6")
                         {
-                            if (parent.name == "sh_6")
-                            {
-                                child.transform.localPosition = new Vector3(-0.0075f, -1.088f, 0);
-                            }
-                            else
-                            {
-                                child.transform.localPosition = new Vector3(1.0f, 0f, 0);
-
-                            }
+                            child.transform.localPosition = new Vector3(-0.0075f, -1.088f, 0);
                         }
                         else
                         {
-                            if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'u')
+                            child.transform.localPosition = new Vector3(1.0f, 0f, 0);
+
+                        }
+                    }
+                    else
+                    {
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'u')
+                        {
+                            child.transform.localPosition = new Vector3(1.33f, -0.168f, 0);
+
+                        }
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'r')
+                        {
+                            if (parent.name == "crd_6")
                             {
-                                child.transform.localPosition = new Vector3(1.33f, -0.168f, 0);
+                                child.transform.localPosition = new Vector3(-0.18f, 1.33f, 0);
+                            }
+                            else
+                            {
+                                child.transform.localPosition = new Vector3(1.33f, 0.15f, 0);
 
                             }
-                            if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'r')
+                        }
+                        if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 'c')
+                        {
+                            if (water_det.Ret_second_letter(child.name) == 'u')
+                            {
+                                if (parent.name == "sh_6")
+                                {
+                                    child.transform.localPosition = new Vector3(0.16f, -0.993f, 0);
+                                }
+                                else
+                                {
+                                    child.transform.localPosition = new Vector3(0.92f, 0.185f, 0);
+                                }
+                            }
+                            if (water_det.Ret_second_letter(child.name) == 'l')
+                            {
+                                if (parent.name == "sh_6")
+                                {
+                                    child.transform.localPosition = new Vector3(-0.14f, -0.98f, 0);
+
+                                }
+                                else
+                                {
+                                    child.transform.localPosition = new Vector3(0.92f, -0.175f, 0);
+                                }
+                            }
+
+
+
+
+                        }
+                        else
+                        {
+                            if (water_det.Ret_second_letter(child.name) == 'u')
                             {
                                 if (parent.name == "crd_6")
                                 {
-                                    child.transform.localPosition = new Vector3(-0.18f, 1.33f, 0);
+                                    child.transform.localPosition = new Vector3(-0.35f, 1.2f, 0);
                                 }
                                 else
                                 {
-                                    child.transform.localPosition = new Vector3(1.33f, 0.15f, 0);
-
+                                    child.transform.localPosition = new Vector3(1.2f, 0.35f, 0);
                                 }
                             }
-                            if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 'c')
+                            if (water_det.Ret_second_letter(child.name) == 'l')
                             {
-                                if (water_det.Ret_first_letter_2(child.name) == 'u')
+                                if (parent.name == "crd_6")
                                 {
-                                    if (parent.name == "sh_6")
-                                    {
-                                        child.transform.localPosition = new Vector3(0.16f, -0.993f, 0);
-                                    }
-                                    else
-                                    {
-                                        child.transform.localPosition = new Vector3(0.92f, 0.185f, 0);
-                                    }
+                                    child.transform.localPosition = new Vector3(0f, 1.2f, 0);
+
                                 }
-                                if (water_det.Ret_first_letter_2(child.name) == 'l')
-                                {
-                                    if (parent.name == "sh_6")
-                                    {
-                                        child.transform.localPosition = new Vector3(-0.14f, -0.98f, 0);
-
-                                    }
-                                    else
-                                    {
-                                        child.transform.localPosition = new Vector3(0.92f, -0.175f, 0);
-                                    }
-                                }
-
-
-
-
-                            }
-                            else
-                            {
-                                if (water_det.Ret_first_letter_2(child.name) == 'u')
-                                {
-                                    if (parent.name == "crd_6")
-                                    {
-                                        child.transform.localPosition = new Vector3(-0.35f, 1.2f, 0);
-                                    }
-                                    else
-                                    {
-                                        child.transform.localPosition = new Vector3(1.2f, 0.35f, 0);
-                                    }
-                                }
-                                if (water_det.Ret_first_letter_2(child.name) == 'l')
-                                {
-                                    if (parent.name == "crd_6")
-                                    {
-                                        child.transform.localPosition = new Vector3(0f, 1.2f, 0);
-
-                                    }
-                                    else
-                                    {
-                                        child.transform.localPosition = new Vector3(1.2f, 0f, 0);
-                                    }
-                                }
-                            }
-                            if (water_det.Ret_first_letter_2(parent.name) == 'u')
-                            {
-                                if (water_det.Ret_first_letter_2(child.name) == 'l')
-                                {
-                                    child.transform.localPosition = new Vector3(1.2f, -0.35f, 0);
-                                }
-                                if (water_det.Ret_first_letter_2(child.name) == 'u')
+                                else
                                 {
                                     child.transform.localPosition = new Vector3(1.2f, 0f, 0);
                                 }
-
                             }
                         }
-                        child.transform.parent = null;
-
-                        if (water_det.Ret_first_letter(child.name) == 'c')
+                        if (water_det.Ret_second_letter(parent.name) == 'u')
                         {
-                            child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
-                        }
+                            if (water_det.Ret_second_letter(child.name) == 'l')
+                            {
+                                child.transform.localPosition = new Vector3(1.2f, -0.35f, 0);
+                            }
+                            if (water_det.Ret_second_letter(child.name) == 'u')
+                            {
+                                child.transform.localPosition = new Vector3(1.2f, 0f, 0);
+                            }
 
-                        else if (water_det.Ret_first_letter(child.name) == 's')
-                        {
-                            child.transform.localScale = new Vector3(1.75f, 1.3f, 0.2f);
                         }
+                    }
+                    child.transform.parent = null;
 
+                    if (water_det.Ret_first_letter(child.name) == 'c')
+                    {
+                        child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
                     }
 
-
-
-                    if (direction == 3)
-
-
+                    else if (water_det.Ret_first_letter(child.name) == 's')
                     {
-                        if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 's')
-                        {
-                            if (parent.name == "sh_6")
-                            {
-                                child.transform.localPosition = new Vector3(-0.0145f, -1.089f, 0);
-                            }
-                            else
-                            {
-                                child.transform.localPosition = new Vector3(-1.0f, 0f, 0);
+                        child.transform.localScale = new Vector3(1.75f, 1.3f, 0.2f);
+                    }
 
-                            }
+                }
+
+
+
+                if (direction == 3)
+
+
+                {
+                    if (water_det.Ret_first_letter(parent.name) == 's' && water_det.Ret_first_letter(child.name) == 's')
+                    {
+                        if (parent.name == "sh_6")
+                        {
+                            child.transform.localPosition = new Vector3(-0.0145f, -1.089f, 0);
                         }
                         else
                         {
-                            if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'u')
-                            {
-                                if (parent.name == "cul_6")
-                                {
-                                    child.transform.localPosition = new Vector3(-0.18f, 1.33f, 0);
-                                }
-                                else
-                                {
-                                    child.transform.localPosition = new Vector3(-1.33f, -0.16f, 0);
-
-                                }
-
-
-                            }
-                            if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_first_letter_2(parent.name) == 'l')
-                            {
-                                child.transform.localPosition = new Vector3(-1.33f, 0.16f, 0);
-
-                            }
-                            if (water_det.Ret_first_letter(child.name) == 'c')
-                            {
-                                if (water_det.Ret_first_letter_2(parent.name) == 'l' && water_det.Ret_first_letter_2(child.name) == 'r')
-                                {
-                                    child.transform.localPosition = new Vector3(-1.2f, 0f, 0);
-
-                                }
-                                else if (water_det.Ret_first_letter_2(parent.name) == 'l' && water_det.Ret_first_letter_2(child.name) == 'u')
-                                {
-                                    child.transform.localPosition = new Vector3(-1.2f, 0.35f, 0);
-
-                                }
-
-                                else
-                                {
-                                    if (water_det.Ret_first_letter_2(child.name) == 'r' && water_det.Ret_first_letter(parent.name) == 's')
-                                    {
-                                        if (parent.name == "sh_6")
-                                        {
-                                            child.transform.localPosition = new Vector3(0.147f, -1f, 0);
-                                        }
-                                        else
-                                        {
-                                            child.transform.localPosition = new Vector3(-0.9f, -0.17f, 0f);
-                                        }
-                                    }
-                                    if (water_det.Ret_first_letter_2(child.name) == 'u' && water_det.Ret_first_letter(parent.name) == 's')
-                                    {
-                                        if (parent.name == "sh_6")
-                                        {
-                                            child.transform.localPosition = new Vector3(-0.173f, -1f, 0);
-                                        }
-                                        else
-                                        {
-                                            child.transform.localPosition = new Vector3(-0.9f, 0.17f, 0);
-                                        }
-
-                                    }
-
-
-                                    if (water_det.Ret_first_letter_2(parent.name) == 'u')
-                                    {
-                                        if (water_det.Ret_first_letter_2(child.name) == 'r')
-                                        {
-                                            if (parent.name == "cul_6")
-                                            {
-                                                child.transform.localPosition = new Vector3(-0.35f, 1.2f, 0);
-                                            }
-                                            else
-                                            {
-                                                child.transform.localPosition = new Vector3(-1.2f, -0.35f, 0f);
-                                            }
-
-
-
-                                        }
-
-                                        if (water_det.Ret_first_letter_2(child.name) == 'u')
-                                        {
-                                            if (parent.name == "cul_6")
-                                            {
-                                                child.transform.localPosition = new Vector3(0f, 1.2f, 0);
-
-                                            }
-                                            else
-                                            {
-                                                child.transform.localPosition = new Vector3(-1.2f, 0f, 0);
-
-                                            }
-
-
-                                        }
-                                    }
-
-                                }
-
-
-
-                            }
+                            child.transform.localPosition = new Vector3(-1.0f, 0f, 0);
 
                         }
-                        child.transform.parent = null;
+                    }
+                    else
+                    {
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'u')
+                        {
+                            if (parent.name == "cul_6")
+                            {
+                                child.transform.localPosition = new Vector3(-0.18f, 1.33f, 0);
+                            }
+                            else
+                            {
+                                child.transform.localPosition = new Vector3(-1.33f, -0.16f, 0);
 
+                            }
+
+
+                        }
+                        if (water_det.Ret_first_letter(child.name) == 's' && water_det.Ret_second_letter(parent.name) == 'l')
+                        {
+                            child.transform.localPosition = new Vector3(-1.33f, 0.16f, 0);
+
+                        }
                         if (water_det.Ret_first_letter(child.name) == 'c')
                         {
-                            child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
+                            if (water_det.Ret_second_letter(parent.name) == 'l' && water_det.Ret_second_letter(child.name) == 'r')
+                            {
+                                child.transform.localPosition = new Vector3(-1.2f, 0f, 0);
+
+                            }
+                            else if (water_det.Ret_second_letter(parent.name) == 'l' && water_det.Ret_second_letter(child.name) == 'u')
+                            {
+                                child.transform.localPosition = new Vector3(-1.2f, 0.35f, 0);
+
+                            }
+
+                            else
+                            {
+                                if (water_det.Ret_second_letter(child.name) == 'r' && water_det.Ret_first_letter(parent.name) == 's')
+                                {
+                                    if (parent.name == "sh_6")
+                                    {
+                                        child.transform.localPosition = new Vector3(0.147f, -1f, 0);
+                                    }
+                                    else
+                                    {
+                                        child.transform.localPosition = new Vector3(-0.9f, -0.17f, 0f);
+                                    }
+                                }
+                                if (water_det.Ret_second_letter(child.name) == 'u' && water_det.Ret_first_letter(parent.name) == 's')
+                                {
+                                    if (parent.name == "sh_6")
+                                    {
+                                        child.transform.localPosition = new Vector3(-0.173f, -1f, 0);
+                                    }
+                                    else
+                                    {
+                                        child.transform.localPosition = new Vector3(-0.9f, 0.17f, 0);
+                                    }
+
+                                }
+
+
+                                if (water_det.Ret_second_letter(parent.name) == 'u')
+                                {
+                                    if (water_det.Ret_second_letter(child.name) == 'r')
+                                    {
+                                        if (parent.name == "cul_6")
+                                        {
+                                            child.transform.localPosition = new Vector3(-0.35f, 1.2f, 0);
+                                        }
+                                        else
+                                        {
+                                            child.transform.localPosition = new Vector3(-1.2f, -0.35f, 0f);
+                                        }
+
+
+
+                                    }
+
+                                    if (water_det.Ret_second_letter(child.name) == 'u')
+                                    {
+                                        if (parent.name == "cul_6")
+                                        {
+                                            child.transform.localPosition = new Vector3(0f, 1.2f, 0);
+
+                                        }
+                                        else
+                                        {
+                                            child.transform.localPosition = new Vector3(-1.2f, 0f, 0);
+
+                                        }
+
+
+                                    }
+                                }
+
+                            }
+
+
+
                         }
 
-                        else if (water_det.Ret_first_letter(child.name) == 's')
-                        {
-                            child.transform.localScale = new Vector3(1.75f, 1.3f, 0.2f);
-                        }
-
-
                     }
+                    child.transform.parent = null;
 
-
-
-                    if (child.tag != "full_pipe" && child.tag != "full_water")
-
+                    if (water_det.Ret_first_letter(child.name) == 'c')
                     {
-                        if (child.transform.GetChild(0).GetComponent<point_detector>().Point_name == string.Empty)
-                        {
-                            child.transform.GetChild(0).GetComponent<Collider>().enabled = false;
-                            child.transform.GetChild(0).GetComponent<Collider>().enabled = true;
-                        }
-
-                        else if (child.transform.GetChild(2).GetComponent<point_detector>().Point_name == string.Empty)
-                        {
-                            child.transform.GetChild(2).GetComponent<Collider>().enabled = false;
-                            child.transform.GetChild(2).GetComponent<Collider>().enabled = true;
-                        }
+                        child.transform.localScale = new Vector3(1.2f, 1.2f, 0.2f);
                     }
 
-
-
-
-
-
-
-                    if (child.tag != "full_water")
+                    else if (water_det.Ret_first_letter(child.name) == 's')
                     {
-                        GameObject.Find(child.name).tag = "full_pipe";
+                        child.transform.localScale = new Vector3(1.75f, 1.3f, 0.2f);
                     }
 
-
-
-                    GameObject.Find(parent.name).transform.GetChild(0).tag = "Finish";
-                    GameObject.Find(parent.name).transform.GetChild(2).tag = "Finish";
-                    if (child.transform.GetChild(0).GetComponent<point_detector>().Point_name != string.Empty && child.transform.GetChild(0).GetComponent<point_detector>().parent != null)
-
-                    {
-                        child.transform.GetChild(0).tag = "Finish";
-                    }
-                    else if (child.transform.GetChild(2).GetComponent<point_detector>().Point_name != string.Empty && child.transform.GetChild(2).GetComponent<point_detector>().parent != null)
-
-                    {
-                        child.transform.GetChild(2).tag = "Finish";
-                    }
-
-                    GameObject.Find("stick").GetComponent<AudioSource>().Play();
 
                 }
+
+
+
+                if (child.tag != "full_pipe" && child.tag != "full_water")
+
+                {
+                    if (child.transform.GetChild(0).GetComponent<point_detector>().Point_name == string.Empty)
+                    {
+                        child.transform.GetChild(0).GetComponent<Collider>().enabled = false;
+                        child.transform.GetChild(0).GetComponent<Collider>().enabled = true;
+                    }
+
+                    else if (child.transform.GetChild(2).GetComponent<point_detector>().Point_name == string.Empty)
+                    {
+                        child.transform.GetChild(2).GetComponent<Collider>().enabled = false;
+                        child.transform.GetChild(2).GetComponent<Collider>().enabled = true;
+                    }
+                }
+
+
+
+
+
+
+
+                if (child.tag != "full_water")
+                {
+                    GameObject.Find(child.name).tag = "full_pipe";
+                }
+
+
+
+                GameObject.Find(parent.name).transform.GetChild(0).tag = "Finish";
+                GameObject.Find(parent.name).transform.GetChild(2).tag = "Finish";
+                if (child.transform.GetChild(0).GetComponent<point_detector>().Point_name != string.Empty && child.transform.GetChild(0).GetComponent<point_detector>().parent != null)
+
+                {
+                    child.transform.GetChild(0).tag = "Finish";
+                }
+                else if (child.transform.GetChild(2).GetComponent<point_detector>().Point_name != string.Empty && child.transform.GetChild(2).GetComponent<point_detector>().parent != null)
+
+                {
+                    child.transform.GetChild(2).tag = "Finish";
+                }
+
+                GameObject.Find("stick").GetComponent<AudioSource>().Play();
+
                 StartCoroutine(free_pipes_for());
             }
         }
@@ -1058,8 +1053,6 @@ public class point_detector : MonoBehaviour
 
     public char Ret_first_letter(string str)
     {
-        {
-            return str[0];
-        }
+        return str[0];
     }
 }
