@@ -22,7 +22,7 @@ public class pipe_anim : MonoBehaviour
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		if (UnityEngine.Random.Range(0, 1) == 1) {jo.Call("mLoadAds",false,"scence");}
-		SceneManager.LoadScene("lvl_" + 0);
+		SceneManager.LoadScene("lvl_0");
 	}
 
 	public void main_menu()

@@ -1617,8 +1617,7 @@ public class Way_manager : MonoBehaviour {
 	}
 
 	public IEnumerator timer_of_game(){
-		int timer = timer_of_lvl;
-		timer = (timer + pluse_nom + slide.timer) - Mathf.RoundToInt (Time.timeSinceLevelLoad);
+		int timer = timer_of_lvl + pluse_nom + slide.timer - Mathf.RoundToInt (Time.timeSinceLevelLoad);
 		GameObject.Find ("timer_p").GetComponent<Text> ().text = time_extra.ToString();
 		GameObject.Find ("counter").GetComponent<Text> ().text = timer.ToString();
 		if (timer == 10) {		
