@@ -3,13 +3,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-//一关里的玩法（J6，J8-J18）
+//一关里的玩法
 public class LevelTests
 {
 	static readonly string[] hints = { "每关水流速度是不一样的。", "玩法教程可在设置或者主菜单中查看。", "这些管道被连接在一起，最后连接到出口，启动水流加速按钮。", "可以通过点击来揭开瓷砖，瓷砖后面可能有损坏的管道。", "任务和时间在发电站左面板中有提示， 时间耗完则失败。" };
 
 	[Fact]
-	public void j8_the_level_opens_in_steps()
+	public void the_level_opens_in_steps()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.play(0.1f);
@@ -31,7 +31,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j9_the_countdown_turns_red_at_10_and_loses_at_0()
+	public void the_countdown_turns_red_at_10_and_loses_at_0()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.water.slide.timer = -70;
@@ -52,7 +52,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j10_a_tapped_pipe_swaps_with_the_spare_one()
+	public void a_tapped_pipe_swaps_with_the_spare_one()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.play(10.5f);
@@ -67,7 +67,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j11_pipes_join_and_fall_back_when_their_parent_goes()
+	public void pipes_join_and_fall_back_when_their_parent_goes()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Vector3 c2 = Game.at("c2");
@@ -83,7 +83,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j12_the_water_fills_joined_pipes_then_leaks_at_an_open_end()
+	public void the_water_fills_joined_pipes_then_leaks_at_an_open_end()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.play(10.5f);
@@ -105,7 +105,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j13_the_water_reaches_the_end_and_wins_three_stars()
+	public void the_water_reaches_the_end_and_wins_three_stars()
 	{
 		Game.open("lvl_3", ("key_num", 1), ("lvls", 3));
 		Game.join_all();
@@ -121,7 +121,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j6_after_a_win_next_level_then_try_again()
+	public void after_a_win_next_level_then_try_again()
 	{
 		Game.open("lvl_3", ("key_num", 1), ("lvls", 3));
 		Game.win();
@@ -134,7 +134,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j14_gems_slow_the_water_and_reveal_pipes()
+	public void gems_slow_the_water_and_reveal_pipes()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.play(10.5f);
@@ -173,7 +173,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j15_a_tile_breaks_and_uncovers_its_pipe()
+	public void a_tile_breaks_and_uncovers_its_pipe()
 	{
 		Game.open("lvl_3", ("key_num", 1));
 		Host.play(10.5f);
@@ -189,7 +189,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void j18_zero_clears_progress()
+	public void zero_clears_progress()
 	{
 		Game.open("lvl_3", ("key_num", 1), ("cnt_lvl", 2), ("lvls", 2), ("star_key1", 3));
 		PlayerPrefs.SetString("lvl_key1", "lvl_1");

@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-//主菜单、设置和各个画面（J1-J7）
+//主菜单、设置和各个画面
 public class MenuTests
 {
 	[Fact]
-	public void j1_first_run_opens_the_main_menu()
+	public void first_run_opens_the_main_menu()
 	{
 		Screen.height = 2340;
 		Game.open("main_menu");
@@ -51,7 +51,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void j2_start_shows_how_to_play_once_then_continues()
+	public void start_shows_how_to_play_once_then_continues()
 	{
 		Game.open("main_menu");
 		Host.play(0.1f);
@@ -67,7 +67,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void j3_sound_on_off_in_the_menu_and_a_level()
+	public void sound_on_off_in_the_menu_and_a_level()
 	{
 		Game.open("main_menu");
 		Host.play(0.1f);
@@ -89,7 +89,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void j4_particles_on_off_in_the_menu_and_a_level()
+	public void particles_on_off_in_the_menu_and_a_level()
 	{
 		Game.open("main_menu");
 		Host.play(0.1f);
@@ -108,7 +108,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void j5_moving_between_screens()
+	public void moving_between_screens()
 	{
 		Game.open("main_menu", ("key_num", 1), ("help", 1), ("lvls", 1));
 		Host.play(1.5f);
@@ -142,7 +142,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void j7_how_to_play_screens()
+	public void how_to_play_screens()
 	{
 		Game.open("how_to_play", ("key_num", 1));
 		Host.play(2);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//大棋盘上的玩法（J16，J17）和玩法背后的规则
+//大棋盘上的玩法和玩法背后的规则
 public class RuleTests
 {
 	//赢小关卡：time_extra 从接好时的这个值算起，再多 pipes 段管道
@@ -110,7 +110,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void j16_the_circle_pipe_turns_and_the_water_follows_its_new_shape()
+	public void the_circle_pipe_turns_and_the_water_follows_its_new_shape()
 	{
 		Game.board("lvl_23", () =>
 		{
@@ -149,7 +149,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void j17_the_tutorial_steps_through_its_messages()
+	public void the_tutorial_steps_through_its_messages()
 	{
 		string[] locked = { "cur_2", "b0 (1)", "b0 (11)", "sh_4", "cur_4" };
 		Game.board("lvl_0", () =>
