@@ -49,6 +49,16 @@ public class LevelTests
 		Assert.Equal(("back_of_lose_panel", "blink_1", "lose_anim_button"), (Game.state("back_of_lose_panel"), Game.state("lose_board_off"), Game.state("lose_button")));
 		Assert.Equal("1 段", Game.text("num_pipe_l"));
 		Assert.Equal("19 秒", Game.text("time_board_l"));
+
+		//蓝宝石面板开着时时间耗完，关上面板就输
+		Game.open("lvl_3", ("key_num", 1));
+		Host.water.slide.timer = -85;
+		Host.play(10.5f);
+		Game.tap("b_gem_blue");
+		Host.play(8);
+		Assert.False(Host.water.lose);
+		Game.press("blue_gem_close");
+		Assert.True(Host.water.lose);
 	}
 
 	[Fact]

@@ -1629,7 +1629,7 @@ public class Way_manager : MonoBehaviour {
 			GameObject.Find ("tiktok").GetComponent<AudioSource> ().Stop();
 		}
 
-		if (timer == 0) {
+		if (timer <= 0) {
 			lose = true;
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
 			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");  
