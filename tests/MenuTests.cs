@@ -114,8 +114,14 @@ public class MenuTests
 		Host.play(1.5f);
 		Game.press("select_levels");
 		Assert.Equal("levels", Game.scene);
-		Game.press("main_menu");
+		AndroidJavaObject.calls.Clear();
+		//一半的时候放广告
+		for (int i = 0; i < 30 && AndroidJavaObject.calls.Count == 0; i++)
+		{
+			Game.press("main_menu");
+		}
 		Assert.Equal("main_menu", Game.scene);
+		Assert.Contains("mLoadAds(False, scence)", AndroidJavaObject.calls);
 		Game.press("help_scene");
 		Assert.Equal("setting_help", Game.scene);
 		Game.press("main_menu");
@@ -159,8 +165,13 @@ public class MenuTests
 		Game.get<pipe_anim>("help").main_menu();
 		Host.play(0.1f);
 		Assert.Equal("main_menu", Game.scene);
-		Game.open("how_to_play", ("key_num", 1));
-		Game.press("go_to_game");
+		AndroidJavaObject.calls.Clear();
+		for (int i = 0; i < 30 && AndroidJavaObject.calls.Count == 0; i++)
+		{
+			Game.open("how_to_play", ("key_num", 1));
+			Game.press("go_to_game");
+		}
 		Assert.Equal("lvl_0", Game.scene);
+		Assert.Contains("mLoadAds(False, scence)", AndroidJavaObject.calls);
 	}
 }

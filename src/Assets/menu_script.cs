@@ -287,7 +287,7 @@ public class menu_script : MonoBehaviour
 	//main menu 
 	public void main_menu()
 	{
-		if (UnityEngine.Random.Range(0, 1) == 1) {jo.Call("mLoadAds",false,"scence");}
+		if (UnityEngine.Random.Range(0, 2) == 1) {jo.Call("mLoadAds",false,"scence");}
 		GameObject.Find("btn").GetComponent<AudioSource>().Play();
 		SceneManager.LoadScene("main_menu");
 	}

@@ -21,7 +21,7 @@ public class pipe_anim : MonoBehaviour
 	{
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		if (UnityEngine.Random.Range(0, 1) == 1) {jo.Call("mLoadAds",false,"scence");}
+		if (UnityEngine.Random.Range(0, 2) == 1) {jo.Call("mLoadAds",false,"scence");}
 		SceneManager.LoadScene("lvl_0");
 	}
 
