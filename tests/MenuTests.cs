@@ -84,8 +84,7 @@ public class MenuTests
 		Assert.All(Host.level_sounds.Concat(Host.menu_sounds), n => Assert.True(Game.get<AudioSource>(n).mute));
 		Game.press("sound_on_off");
 		Assert.True(Game.get<Image>("sound_ico_on").enabled);
-		//按钮的列表里没有 door
-		Assert.All(Host.level_sounds.Where(n => n != "door").Concat(Host.menu_sounds), n => Assert.False(Game.get<AudioSource>(n).mute));
+		Assert.All(Host.level_sounds.Concat(Host.menu_sounds), n => Assert.False(Game.get<AudioSource>(n).mute));
 	}
 
 	[Fact]

@@ -373,6 +373,7 @@ public class menu_script : MonoBehaviour
 				GameObject.Find("stick").GetComponent<AudioSource>().mute=false;
 				GameObject.Find("blink_light").GetComponent<AudioSource>().mute=false;
 				GameObject.Find("drop_water_edge_a").GetComponent<AudioSource>().mute=false;
+				GameObject.Find("door").GetComponent<AudioSource>().mute=false;
 				GameObject.Find("red_gem_block_des").GetComponent<AudioSource>().mute=false;
 				if (GameObject.Find("circle_pipe")!=null)
 				{
@@ -403,6 +404,7 @@ public class menu_script : MonoBehaviour
 				GameObject.Find("ignore").GetComponent<AudioSource>().mute=true;
 				GameObject.Find("stick").GetComponent<AudioSource>().mute=true;
 				GameObject.Find("blink_light").GetComponent<AudioSource>().mute=true;
+				GameObject.Find("door").GetComponent<AudioSource>().mute=true;
 				GameObject.Find("red_gem_block_des").GetComponent<AudioSource>().mute=true;
 				if (GameObject.Find("circle_pipe")!=null)
 				{
